@@ -383,7 +383,7 @@ namespace SharePointUserRights
         private void AddWebDataToDT(IEnumerable<Permission> groupCollection, WebUserRights web, string webName,
                                     IEnumerable<Permission> roleCollection)
         {
-            if (!cBExpandGroups.Checked)
+            if (cBExpandGroups.Checked)
             {
                 foreach (Permission group in groupCollection)
                 {

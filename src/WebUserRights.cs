@@ -305,14 +305,14 @@ namespace SharePointUserRights
                     Url = _WebUrl + "/_vti_bin/UserGroup.asmx"
                 };
                 XmlNode userCollection = webGroupUsers.GetUserCollectionFromRole(RoleName);
-                // Unlike the group reader, no ID is recorded for role members.
                 foreach (XmlNode user in userCollection.FirstChild.ChildNodes)
                 {
                     Permission perm = new Permission()
                     {
                         UserName = user.Attributes["Name"].Value,
                         LoginName = user.Attributes["LoginName"].Value,
-                        Description = user.Attributes["Notes"].Value
+                        Description = user.Attributes["Notes"].Value,
+                        ID = user.Attributes["ID"].Value
                     };
                     list.Add(perm);
                 }
