@@ -47,6 +47,7 @@ namespace SharePointUserRights
                 int webCount = site.GetWebsCount();
                 toolStripStatusLabel.Visible = true;
                 toolStripProgressBar.Visible = true;
+                toolStripProgressBar.Value = 0;
                 toolStripProgressBar.Maximum = webCount;
                 tabRights.Show();
                 _TV.BeginUpdate();
@@ -76,7 +77,7 @@ namespace SharePointUserRights
             tabControl.SelectedTab = tabRights;
             // Clear DataTable if it already exists
             if (_DataTable != null)  { _DataTable.Clear(); }
-            ChildNodeName(_TV.TopNode);
+            ChildNodeName(_TV.Nodes[0]);
             toolStripProgressBar.Visible = false;
             toolStripStatusLabel.Visible = false;
         }
@@ -150,28 +151,28 @@ namespace SharePointUserRights
                 {
                     TreeNode currentTreeNode = getSubnodes(p.URL);
                     wTN.Nodes.Add(currentTreeNode);
+                }
 
-                    IList<wsSiteData._sList> lists = Web.GetListCollection(p.URL);
-                    foreach (wsSiteData._sList l in lists)
-                    {
-                        var wc = new WebUserRights(p.URL, creds)
-                                     {
-                                         Type = "List",
-                                         ObjectDisplay = (l.BaseType == "DocumentLibrary" ? "Document Library" : "List"),
-                                         ListName = l.Title
-                                     };
-                        WebUserRights web_list = wc;
+                IList<wsSiteData._sList> lists = Web.GetListCollection(WebUrl);
+                foreach (wsSiteData._sList l in lists)
+                {
+                    var wc = new WebUserRights(WebUrl, creds)
+                                 {
+                                     Type = "List",
+                                     ObjectDisplay = (l.BaseType == "DocumentLibrary" ? "Document Library" : "List"),
+                                     ListName = l.Title
+                                 };
+                    WebUserRights web_list = wc;
 
-                        var lTN = new TreeNode
-                                      {
-                                          Text = l.Title,
-                                          Name = String.Format("{0};{1};{2}", p.URL, l.DefaultViewUrl, l.Title),
-                                          ImageIndex = l.BaseType == "DocumentLibrary" ? 3 : 2,
-                                          Tag = web_list,
-                                      };
-                        TreeNode child = lTN;
-                        currentTreeNode.Nodes.Add(child);
-                    }
+                    var lTN = new TreeNode
+                                  {
+                                      Text = l.Title,
+                                      Name = String.Format("{0};{1};{2}", WebUrl, l.DefaultViewUrl, l.Title),
+                                      ImageIndex = l.BaseType == "DocumentLibrary" ? 3 : 2,
+                                      Tag = web_list,
+                                  };
+                    TreeNode child = lTN;
+                    wTN.Nodes.Add(child);
                 }
                 return wTN;
             }
@@ -203,7 +204,7 @@ namespace SharePointUserRights
         private void ChildNodeName(TreeNode node)
         {
             if (node == null) return;
-            if (node.FullPath == _TV.TopNode.FullPath)
+            if (node.FullPath == _TV.Nodes[0].FullPath)
             {
                 toolStripStatusLabel.Text = node.Name;
                 showRights(node.Tag);
@@ -460,13 +461,13 @@ namespace SharePointUserRights
             {
                 UserDomain = tbUserName.Text.Substring(0, pos);
                 UserName = tbUserName.Text.Substring(pos + 1);
-                creds = new NetworkCredential(UserName, UserPassword, UserDomain);
             }
             else
             {
                 UserName = tbUserName.Text;
                 UserDomain = String.Empty;
             }
+            creds = new NetworkCredential(UserName, UserPassword, UserDomain);
         }
 
         private static void ShowError(string text)

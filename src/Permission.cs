@@ -54,8 +54,8 @@ namespace SharePointUserRights
             set => _description = value;
         }
         /// <summary>
-        /// Raw permission bit mask as returned by the server, parsed unsigned; rows whose mask was
-        /// reported as -1 are never stored.
+        /// Raw permission bit mask as returned by the server, its signed value's bits kept unsigned,
+        /// so a mask reported as -1 has every bit set.
         /// </summary>
         public ulong Mask
         {

@@ -343,15 +343,11 @@ namespace SharePointUserRights
                     if (bool.Parse(perm.Attributes["MemberIsUser"].Value)) webperm.LoginName = perm.Attributes["UserLogin"].Value;
                     else webperm.UserName = perm.Attributes["GroupName"].Value;
                     string realperm = perm.Attributes["Mask"].Value;
-                    // A mask of -1 cannot be parsed as unsigned, so these entries are dropped
-                    // entirely rather than stored.
-                    if (realperm == "-1") { }
-                    else
-                    {
-                        webperm.Mask = ulong.Parse(perm.Attributes["Mask"].Value);
-                        webperm.ID = perm.Attributes["MemberID"].Value;
-                        permCollection.Add(webperm);
-                    }
+                    // The mask is reported signed; its bits are kept unsigned, so -1 (full rights)
+                    // and other negative masks are stored as well.
+                    webperm.Mask = unchecked((ulong)long.Parse(realperm));
+                    webperm.ID = perm.Attributes["MemberID"].Value;
+                    permCollection.Add(webperm);
                 }
             }
             catch (Exception ex)

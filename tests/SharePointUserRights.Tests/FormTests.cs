@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -35,7 +36,7 @@ namespace SharePointUserRights.Tests
             using (Form1 form = Started(StandIn.Url))
             {
                 TreeNode root = Get<TreeView>(form, "_TV").Nodes.Cast<TreeNode>().Single();
-                Assert.Equal("Intranet(0)[Projects(0)[Project Alpha(0)[Tasks(2)],Project Documents(3)],HR(0)[Policies(3)]]", Describe(root));
+                Assert.Equal("Intranet(0)[Projects(0)[Project Alpha(0)[Tasks(2)],Project Documents(3)],HR(0)[Policies(3)],Shared Documents(3)]", Describe(root));
                 Assert.Equal("Root web of the sample site", root.ToolTipText);
                 Assert.Equal("Project sites", root.Nodes[0].ToolTipText);
             }
@@ -78,7 +79,7 @@ namespace SharePointUserRights.Tests
             using (Form1 form = Started(StandIn.Url))
             {
                 Select(form, "Project Documents");
-                Assert.Equal(new[] { "Intranet Members|", "|DOMAIN\\dora" }, Rows(form, "UserName", "LoginName"));
+                Assert.Equal(new[] { "Intranet Members|", "|DOMAIN\\dora", "|SHAREPOINT\\system" }, Rows(form, "UserName", "LoginName"));
                 Assert.Equal("ViewListItems, OpenItems, ViewVersions, ViewFormPages, Open, ViewPages, CreateSSCSite, BrowseUserInfo", Rows(form, "Description")[0]);
                 Assert.Equal(StandIn.Url + "/projects/Project Documents/Forms/AllItems.aspx", Get<Label>(form, "labelPath").Text);
             }
@@ -91,7 +92,7 @@ namespace SharePointUserRights.Tests
             {
                 Get<CheckBox>(form, "cBExpandGroups").Checked = true;
                 Select(form, "Project Documents");
-                Assert.Equal(new[] { "Bob Baker|DOMAIN\\bob|8", "Carla Cook|DOMAIN\\carla|9", "|DOMAIN\\dora|10" }, Rows(form, "UserName", "LoginName", "ID"));
+                Assert.Equal(new[] { "Bob Baker|DOMAIN\\bob|8", "Carla Cook|DOMAIN\\carla|9", "|DOMAIN\\dora|10", "|SHAREPOINT\\system|1073741823" }, Rows(form, "UserName", "LoginName", "ID"));
             }
         }
 
@@ -101,23 +102,29 @@ namespace SharePointUserRights.Tests
             using (Form1 form = Started(StandIn.Url))
             {
                 Select(form, "HR");
+                var tree = Get<TreeView>(form, "_TV");
+                tree.Height = 40;
+                tree.TopNode = Flatten(tree.Nodes).Single(n => n.Text == "HR");
                 Get<Button>(form, "buttonGetAll").PerformClick();
-                Assert.Equal(new[] { "Intranet", "Projects", "Project Alpha", "Tasks", "Project Documents", "HR", "Policies" }, Rows(form, "Name").Distinct());
+                Assert.Equal(new[] { "Intranet", "Projects", "Project Alpha", "Tasks", "Project Documents", "HR", "Policies", "Shared Documents" }, Rows(form, "Name").Distinct());
             }
         }
 
         [Fact]
         public void StartReadsASiteWithTheTypedCredentials()
         {
+            foreach (string[] login in new[] { new[] { "DOMAIN\\user", StandIn.SecuredUrl }, new[] { "user", StandIn.UserUrl } })
             using (var form = new Form1())
             {
                 form.Show();
                 Get<CheckBox>(form, "cbAuth").Checked = false;
-                Get<TextBox>(form, "tbUserName").Text = "DOMAIN\\user";
+                Get<TextBox>(form, "tbUserName").Text = login[0];
                 Get<TextBox>(form, "tbPassword").Text = "secret";
-                Get<TextBox>(form, "tbRootUrl").Text = StandIn.SecuredUrl;
+                // Checked before Start, whose failure would end in a message box.
+                Assert.Equal("secret", Get<NetworkCredential>(form, "creds").Password);
+                Get<TextBox>(form, "tbRootUrl").Text = login[1];
                 Get<Button>(form, "button_Start").PerformClick();
-                Assert.Equal(2, Get<TreeView>(form, "_TV").Nodes[0].Nodes.Count);
+                Assert.Equal(3, Get<TreeView>(form, "_TV").Nodes[0].Nodes.Count);
             }
         }
 

@@ -8,12 +8,13 @@ namespace SharePointUserRights.Tests
 {
     /// <summary>
     /// The SharePoint stand-in with the sample site on free localhost ports: one open, one that
-    /// demands DOMAIN\user with the password "secret".
+    /// demands DOMAIN\user and one that demands user without a domain, both with the password "secret".
     /// </summary>
     internal static class StandIn
     {
         public static readonly string Url = Start(null, null);
         public static readonly string SecuredUrl = Start("DOMAIN\\user", "secret");
+        public static readonly string UserUrl = Start("user", "secret");
 
         private static string Start(string user, string password)
         {
