@@ -25,8 +25,8 @@ namespace SharePointUserRights
         }
         public string ObjectDisplay
         {
-            get => _objectDisply;
-            set => _objectDisply = value;
+            get => _objectDisplay;
+            set => _objectDisplay = value;
         }
         public string Type
         {
@@ -71,7 +71,7 @@ namespace SharePointUserRights
         private string _url;
         private string _name;
         private string _object;
-        private string _objectDisply;
+        private string _objectDisplay;
         private string _type;
         private string _roleGroupName;
         private string _userName;

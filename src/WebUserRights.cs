@@ -67,8 +67,8 @@ namespace SharePointUserRights
         }
         public string ObjectDisplay
         {
-            get => _objectDisply;
-            set => _objectDisply = value;
+            get => _objectDisplay;
+            set => _objectDisplay = value;
         }
         internal Permission Details
         {
@@ -84,7 +84,7 @@ namespace SharePointUserRights
         private string _ErrorMessage = "";
         private string _listName;
         private string _type;
-        private string _objectDisply;
+        private string _objectDisplay;
 
         /// <summary>
         /// Without explicit credentials the current Windows login is used.
