@@ -348,7 +348,7 @@ namespace SharePointUserRights
                 else
                 {
                     Permission group = Common.GetGroup(groupCollection, p.UserName);
-                    IList<Permission> usersInGroup = web.GetUserCollectionFromGroup(@group.RoleGroupName);
+                    IList<Permission> usersInGroup = web.GetUserCollectionFromGroup(group.RoleGroupName);
                     foreach (Permission user in usersInGroup)
                     {
                         dr = _DataTable.Rows.Add();
@@ -388,7 +388,7 @@ namespace SharePointUserRights
             {
                 foreach (Permission group in groupCollection)
                 {
-                    IList<Permission> usersInGroup = web.GetUserCollectionFromGroup(@group.RoleGroupName);
+                    IList<Permission> usersInGroup = web.GetUserCollectionFromGroup(group.RoleGroupName);
                     foreach (Permission user in usersInGroup)
                     {
                         DataRow dr = _DataTable.Rows.Add();
@@ -397,7 +397,7 @@ namespace SharePointUserRights
                         dr["Object"] = web.ObjectDisplay;
                         dr["Type"] = "Group";
                         dr["Description"] = group.Description;
-                        dr["RoleGroupName"] = @group.RoleGroupName;
+                        dr["RoleGroupName"] = group.RoleGroupName;
                         dr["UserName"] = user.UserName;
                         dr["LoginName"] = user.LoginName;
                         dr["ID"] = group.ID;
@@ -410,7 +410,7 @@ namespace SharePointUserRights
                         dr["Object"] = web.ObjectDisplay;
                         dr["Type"] = "Group";
                         dr["Description"] = group.Description;
-                        dr["RoleGroupName"] = @group.RoleGroupName;
+                        dr["RoleGroupName"] = group.RoleGroupName;
                         dr["ID"] = group.ID;
                     }
                 }
@@ -425,7 +425,7 @@ namespace SharePointUserRights
                     dr["Object"] = web.ObjectDisplay;
                     dr["Type"] = "Group";
                     dr["Description"] = group.Description;
-                    dr["RoleGroupName"] = @group.RoleGroupName;
+                    dr["RoleGroupName"] = group.RoleGroupName;
                     dr["ID"] = group.ID;
                 }
             }
