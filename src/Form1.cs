@@ -156,23 +156,21 @@ namespace SharePointUserRights
                 IList<wsSiteData._sList> lists = Web.GetListCollection(WebUrl);
                 foreach (wsSiteData._sList l in lists)
                 {
-                    var wc = new WebUserRights(WebUrl, creds)
+                    var webList = new WebUserRights(WebUrl, creds)
                                  {
                                      Type = "List",
                                      ObjectDisplay = (l.BaseType == "DocumentLibrary" ? "Document Library" : "List"),
                                      ListName = l.Title
                                  };
-                    WebUserRights web_list = wc;
 
                     var lTN = new TreeNode
                                   {
                                       Text = l.Title,
                                       Name = String.Format("{0};{1};{2}", WebUrl, l.DefaultViewUrl, l.Title),
                                       ImageIndex = l.BaseType == "DocumentLibrary" ? 3 : 2,
-                                      Tag = web_list,
+                                      Tag = webList,
                                   };
-                    TreeNode child = lTN;
-                    wTN.Nodes.Add(child);
+                    wTN.Nodes.Add(lTN);
                 }
                 return wTN;
             }
@@ -275,9 +273,8 @@ namespace SharePointUserRights
                     tabBrowser.Show();
                 }
             }
-            catch(Exception exc)
+            catch (Exception)
             {
-                var excStr = exc.ToString();
             }
         }
 

@@ -161,8 +161,7 @@ namespace SharePointUserRights
                 }
                 // Any failure, including no reply, yields 0, so 0 does not prove the site has no
                 // subsites.
-                int webCollection = mywebs.GetAllSubWebCollection().ChildNodes.Count;
-                return webCollection;
+                return mywebs.GetAllSubWebCollection().ChildNodes.Count;
             }
             catch (Exception ex)
             {
@@ -342,10 +341,9 @@ namespace SharePointUserRights
                     // one of LoginName and UserName is ever set.
                     if (bool.Parse(perm.Attributes["MemberIsUser"].Value)) webperm.LoginName = perm.Attributes["UserLogin"].Value;
                     else webperm.UserName = perm.Attributes["GroupName"].Value;
-                    string realperm = perm.Attributes["Mask"].Value;
                     // The mask is reported signed; its bits are kept unsigned, so -1 (full rights)
                     // and other negative masks are stored as well.
-                    webperm.Mask = unchecked((ulong)long.Parse(realperm));
+                    webperm.Mask = unchecked((ulong)long.Parse(perm.Attributes["Mask"].Value));
                     webperm.ID = perm.Attributes["MemberID"].Value;
                     permCollection.Add(webperm);
                 }
@@ -373,11 +371,11 @@ namespace SharePointUserRights
                 };
                 _sList[] listCollection;
                 webList.GetListCollection(out listCollection);
-                foreach (_sList list1 in listCollection)
+                foreach (_sList siteList in listCollection)
                 {
                     // Only lists with their own permissions are kept; lists that inherit from the
                     // site are left out.
-                    if (!list1.InheritedSecurity) list.Add(list1);
+                    if (!siteList.InheritedSecurity) list.Add(siteList);
                 }
             }
             catch (Exception ex)
